@@ -518,7 +518,7 @@ namespace ImobileClasses
                       {
                           if (tSvResp.ModeloHw.Contains(ModelosValidos[i]))
                           {
-                              tSvResp.ModeloIndex = (uint)i;
+                              tSvResp.ModeloIndex = i;
                               break;
                           }
                       }

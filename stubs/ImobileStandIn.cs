@@ -1,0 +1,84 @@
+// Device stand-in for tests and tries: a plain stand-in of the fiscal device, not its firmware. It
+// answers the commands of ../shared/device-protocol.md over a serial port, keeps what it is sent and
+// starts from the data file given on its command line (stubs/device-data.txt).
+// Usage: mono ImobileStandIn.exe DATA_FILE PORT
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Ports;
+using System.Text;
+
+namespace ImobileStandIn
+{
+    class Program
+    {
+        const char STX = '\u0002', ETX = '\u0003', ACK = '\u0006', NACK = '\u0015', ENQ = '\u0005', EOT = '\u0004';
+
+        static SerialPort port;
+        static Dictionary<string, string> dato = new Dictionary<string, string>();
+        static Random random = new Random();
+        static DateTime inicio = DateTime.Now;
+        static int atendidos, nacks;
+
+        // Estado: lo que el host envió.
+        static string modo = "F";
+        static string[] config = new string[9];
+
+        static void Main(string[] args)
+        {
+            foreach (string linea in File.ReadAllLines(args[0]))
+            {
+                if (linea.Length == 0 || linea[0] == '#') continue;
+                string[] kv = linea.Split(new[] { ' ' }, 2);
+                dato[kv[0]] = kv[1];
+            }
+            config = new[] { "", dato["mac"], "", "", "", "", "", "", dato["firmware"] };
+
+            port = new SerialPort(args[1], 9600, Parity.None, 8, StopBits.One);
+            port.Encoding = Encoding.UTF8;
+            port.Open();
+            Console.WriteLine("ImobileStandIn: listo en " + args[1]);
+
+            MemoryStream trama = null;
+            while (true)
+            {
+                int b = port.ReadByte();
+                if (b == STX) trama = new MemoryStream();
+                else if (b == ETX && trama != null)
+                {
+                    string texto = Encoding.UTF8.GetString(trama.ToArray());
+                    trama = null;
+                    int i = texto.IndexOf('|');
+                    string codigo = i < 0 ? texto : texto.Substring(0, i);
+                    string[] campos = i < 0 ? new string[0] : texto.Substring(i + 1).Split('|', '\n');
+                    string respuesta = Atender(codigo, campos);
+                    if (respuesta == null) { respuesta = NACK.ToString(); nacks++; }
+                    Responder(respuesta);
+                    atendidos++;
+                }
+                else if (trama != null) trama.WriteByte((byte)b);
+            }
+        }
+
+        static void Responder(string s)
+        {
+            port.Write(STX + s + ETX);
+        }
+
+        /// <summary>The reply to one command; null answers NACK.</summary>
+        static string Atender(string codigo, string[] f)
+        {
+            DateTime ahora = DateTime.Now;
+            switch (codigo)
+            {
+                case "SV": return "SV\n" + dato["modelo"] + "\n" + dato["pais"] + "\n" + dato["firmware"];
+                case "LC": return string.Join("\n", config);
+                case "LS":
+                    return string.Join("\n", modo, ahora.ToString("ddMMyy"), ahora.ToString("HHmmss"), "", "", "", "", "N",
+                        modo == "C" ? "ASOCIADO" : "NO ASOCIADO");
+                case "LF": return ahora.ToString("ddMMyy") + "\n" + ahora.ToString("HHmmss");
+            }
+            return null;
+        }
+    }
+}
