@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
+using System.Security.Cryptography;
 using System.Text;
 
 namespace ImobileStandIn
@@ -23,6 +24,9 @@ namespace ImobileStandIn
         // Estado: lo que el host envió.
         static string modo = "F";
         static string[] config = new string[9];
+        static string[] gprs = { "", "", "" };
+        static string[] asociacion;
+        static Dictionary<string, Action> pendiente = new Dictionary<string, Action>();
 
         static void Main(string[] args)
         {
@@ -77,8 +81,38 @@ namespace ImobileStandIn
                     return string.Join("\n", modo, ahora.ToString("ddMMyy"), ahora.ToString("HHmmss"), "", "", "", "", "N",
                         modo == "C" ? "ASOCIADO" : "NO ASOCIADO");
                 case "LF": return ahora.ToString("ddMMyy") + "\n" + ahora.ToString("HHmmss");
+                case "LG": return string.Join("\n", gprs);
+                case "S": return Pendiente("s", () => { config[0] = f[0]; modo = "R"; });
+                case "A":
+                    if (f.Length != 11) return null;
+                    return Pendiente("a", () =>
+                    {
+                        asociacion = f;
+                        config[0] = f[0]; config[2] = f[1]; config[3] = f[2];
+                        Array.Copy(f, 3, config, 4, 4);
+                        Array.Copy(f, 7, gprs, 0, 3);
+                        modo = "C";
+                    }) + "\n" + Convert.ToBase64String(SHA1.Create().ComputeHash(Encoding.UTF8.GetBytes(string.Concat(f))));
+                case "B":
+                    if (asociacion == null || f.Length != 3 || f[0] != asociacion[0] || f[1] != asociacion[1] || f[2] != asociacion[2]) return null;
+                    return Pendiente("b", () => { asociacion = null; modo = "R"; });
+                case "s":
+                case "a":
+                case "b":
+                    Action confirmar;
+                    if (!pendiente.TryGetValue(codigo, out confirmar)) return null;
+                    pendiente.Remove(codigo);
+                    confirmar();
+                    return ACK.ToString();
             }
             return null;
+        }
+
+        /// <summary>Keeps what the confirmation paso will do; answers the 9-digit code.</summary>
+        static string Pendiente(string paso, Action confirmar)
+        {
+            pendiente[paso] = confirmar;
+            return random.Next(0, 1000000000).ToString("D9");
         }
     }
 }

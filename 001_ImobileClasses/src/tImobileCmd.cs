@@ -35,12 +35,45 @@ namespace ImobileClasses
         public bool serializar(ref String sSerialImobile)
         {
             bool bEnd = false;
+            String sResp;
+
+            bEnd = Send(CMD_IM_SERIALIZAR, new String[] { sSerialImobile });
+            if (bEnd)
+            {
+                if (Respuesta[0].Length == 9)
+                {
+                    sResp = Respuesta[0];
+                    sConfirmCode = calc_confirm_code_srlz(sResp, sSerialImobile);
+                    EdoCmd = ESTADO_CMD.Serializing;
+                }
+                else
+                {
+                    bEnd = false;
+                    sConfirmCode = "";
+                }
+            }
+
+            if (!bEnd)
+            {
+                EdoCmd = ESTADO_CMD.IDLE;
+            }
             return bEnd;
         }
 
         public bool confirmar_serializacion()
         {
             bool bEnd = false;
+
+            bEnd = Send(CMD_IM_CONFIRM_SRLZ, new String[] { sConfirmCode });
+            if (bEnd)
+            {
+                EdoCmd = ESTADO_CMD.IDLE;
+                if (Respuesta[0].Contains(NACK_STR))
+                {
+                    bEnd = false;
+                    throw new Exception("Error en código de Confirmacion");
+                }
+            }
 
             return bEnd;     
         }
