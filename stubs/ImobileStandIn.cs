@@ -6,6 +6,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
+using System.Linq;
+using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -27,6 +29,13 @@ namespace ImobileStandIn
         static string[] gprs = { "", "", "" };
         static string[] asociacion;
         static Dictionary<string, Action> pendiente = new Dictionary<string, Action>();
+        static List<string[]> redes = new List<string[]>();
+        static string[][] perfiles = new string[2][];
+        static int ultimoPerfil = -1;
+        static string[] ip = { "1", "", "", "", "" };
+        static string usuarioWeb, claveWeb;
+        // Lo que falta por enviar de una respuesta en partes (ENQ, una parte por ACK, EOT).
+        static Queue<string> porEnviar;
 
         static void Main(string[] args)
         {
@@ -34,9 +43,13 @@ namespace ImobileStandIn
             {
                 if (linea.Length == 0 || linea[0] == '#') continue;
                 string[] kv = linea.Split(new[] { ' ' }, 2);
-                dato[kv[0]] = kv[1];
+                int n = kv[1].LastIndexOf(' ');
+                if (kv[0] == "red") redes.Add(new[] { kv[1].Substring(0, n), kv[1].Substring(n + 1) });
+                else dato[kv[0]] = kv[1];
             }
             config = new[] { "", dato["mac"], "", "", "", "", "", "", dato["firmware"] };
+            usuarioWeb = dato["usuario_web"];
+            claveWeb = dato["clave_web"];
 
             port = new SerialPort(args[1], 9600, Parity.None, 8, StopBits.One);
             port.Encoding = Encoding.UTF8;
@@ -57,10 +70,17 @@ namespace ImobileStandIn
                     string[] campos = i < 0 ? new string[0] : texto.Substring(i + 1).Split('|', '\n');
                     string respuesta = Atender(codigo, campos);
                     if (respuesta == null) { respuesta = NACK.ToString(); nacks++; }
-                    Responder(respuesta);
+                    // Lwm y Lwi se contestan dos veces; el host lee una o las dos.
+                    Responder(codigo == "Lwm" || codigo == "Lwi" ? respuesta + ETX + STX + respuesta : respuesta);
                     atendidos++;
                 }
                 else if (trama != null) trama.WriteByte((byte)b);
+                else if (b == ACK && porEnviar != null)
+                {
+                    if (porEnviar.Count > 0) Responder(porEnviar.Dequeue());
+                    else { Responder(EOT.ToString()); porEnviar = null; }
+                }
+                else if (b == EOT) porEnviar = null;
             }
         }
 
@@ -96,6 +116,38 @@ namespace ImobileStandIn
                 case "B":
                     if (asociacion == null || f.Length != 3 || f[0] != asociacion[0] || f[1] != asociacion[1] || f[2] != asociacion[2]) return null;
                     return Pendiente("b", () => { asociacion = null; modo = "R"; });
+                case "LwB":
+                    return EnPartes(redes.Select(r => r[0] + "|" + r[1]));
+                case "CW":
+                    if (f.Length != 4 || (f[0] != "0" && f[0] != "1")) return null;
+                    ultimoPerfil = int.Parse(f[0]);
+                    perfiles[ultimoPerfil] = new[] { f[1], f[2], f[3] };
+                    return ACK.ToString();
+                case "Lw":
+                    return ultimoPerfil < 0 ? null : string.Join("\n", perfiles[ultimoPerfil]);
+                case "Lwp":
+                    return EnPartes(Enumerable.Range(0, 2).Where(p => perfiles[p] != null).Select(p => string.Join("|",
+                        perfiles[p][0], perfiles[p][2], p, redes.Where(r => r[0] == perfiles[p][0]).Select(r => r[1]).FirstOrDefault() ?? "0")));
+                case "Cwd1":
+                    ip[0] = "1";
+                    return ACK.ToString();
+                case "Cwd":
+                    if (f.Length != 5 || !f.Skip(1).All(EsIPv4)) return null;
+                    ip = f;
+                    return ACK.ToString();
+                case "Lwi": return string.Join("|", ip);
+                case "Lwm": return dato["mac"];
+                case "Cwo": return f[0] == "0" || f[0] == "1" ? ACK.ToString() : null;
+                case "Cwa":
+                    if (f.Length != 2) return null;
+                    usuarioWeb = f[0];
+                    claveWeb = f[1];
+                    return ACK.ToString();
+                case "Lwa": return usuarioWeb + "\n" + claveWeb;
+                case "CwR":
+                    usuarioWeb = dato["usuario_web"];
+                    claveWeb = dato["clave_web"];
+                    return ACK.ToString();
                 case "s":
                 case "a":
                 case "b":
@@ -106,6 +158,19 @@ namespace ImobileStandIn
                     return ACK.ToString();
             }
             return null;
+        }
+
+        /// <summary>Answers ENQ; each host ACK then gets one of partes, and EOT after the last.</summary>
+        static string EnPartes(IEnumerable<string> partes)
+        {
+            porEnviar = new Queue<string>(partes);
+            return ENQ.ToString();
+        }
+
+        static bool EsIPv4(string s)
+        {
+            IPAddress a;
+            return s.Split('.').Length == 4 && IPAddress.TryParse(s, out a);
         }
 
         /// <summary>Keeps what the confirmation paso will do; answers the 9-digit code.</summary>
