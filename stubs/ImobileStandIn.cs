@@ -4,6 +4,7 @@
 // Usage: mono ImobileStandIn.exe DATA_FILE PORT
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
@@ -34,6 +35,14 @@ namespace ImobileStandIn
         static int ultimoPerfil = -1;
         static string[] ip = { "1", "", "", "", "" };
         static string usuarioWeb, claveWeb;
+        static string[] puertos = { "", "", "", "" };
+        static string[] proxy = { "0", "", "", "", "" };
+        static string[] upload = { "", "" };
+        static string[] flags = { "0", "0", "0", "0", "0", "0", "0", "0" };
+        static string actualizacion = "N";
+        static List<string[]> errores = new List<string[]>();
+        // Reportes Z: número, fecha DDMMYY y líneas del texto.
+        static List<Tuple<string, string, List<string>>> zetas = new List<Tuple<string, string, List<string>>>();
         // Lo que falta por enviar de una respuesta en partes (ENQ, una parte por ACK, EOT).
         static Queue<string> porEnviar;
 
@@ -45,6 +54,13 @@ namespace ImobileStandIn
                 string[] kv = linea.Split(new[] { ' ' }, 2);
                 int n = kv[1].LastIndexOf(' ');
                 if (kv[0] == "red") redes.Add(new[] { kv[1].Substring(0, n), kv[1].Substring(n + 1) });
+                else if (kv[0] == "error") errores.Add(kv[1].Split(' '));
+                else if (kv[0] == "z")
+                {
+                    string[] z = kv[1].Split(new[] { ' ' }, 3);
+                    if (zetas.Count == 0 || zetas[zetas.Count - 1].Item1 != z[0]) zetas.Add(Tuple.Create(z[0], z[1], new List<string>()));
+                    zetas[zetas.Count - 1].Item3.Add(z[2]);
+                }
                 else dato[kv[0]] = kv[1];
             }
             config = new[] { "", dato["mac"], "", "", "", "", "", "", dato["firmware"] };
@@ -98,8 +114,10 @@ namespace ImobileStandIn
                 case "SV": return "SV\n" + dato["modelo"] + "\n" + dato["pais"] + "\n" + dato["firmware"];
                 case "LC": return string.Join("\n", config);
                 case "LS":
-                    return string.Join("\n", modo, ahora.ToString("ddMMyy"), ahora.ToString("HHmmss"), "", "", "", "", "N",
-                        modo == "C" ? "ASOCIADO" : "NO ASOCIADO");
+                    var ultimaZ = zetas.LastOrDefault();
+                    return string.Join("\n", modo, ahora.ToString("ddMMyy"), ahora.ToString("HHmmss"),
+                        ultimaZ == null ? "" : ultimaZ.Item1, ultimaZ == null ? "" : (ahora - Fecha(ultimaZ.Item2).Value).Days.ToString(),
+                        "", "", actualizacion, modo == "C" ? "ASOCIADO" : "NO ASOCIADO");
                 case "LF": return ahora.ToString("ddMMyy") + "\n" + ahora.ToString("HHmmss");
                 case "LG": return string.Join("\n", gprs);
                 case "S": return Pendiente("s", () => { config[0] = f[0]; modo = "R"; });
@@ -148,6 +166,64 @@ namespace ImobileStandIn
                     usuarioWeb = dato["usuario_web"];
                     claveWeb = dato["clave_web"];
                     return ACK.ToString();
+                case "CP":
+                case "Cp":
+                    if (f.Length != 2 || !f.All(c => c.Length > 0 && c.All(char.IsDigit))) return null;
+                    Array.Copy(f, 0, puertos, codigo == "CP" ? 0 : 2, 2);
+                    return ACK.ToString();
+                case "LP": return string.Join("\n", puertos);
+                case "Cg":
+                    if (f.Length != 3) return null;
+                    gprs = f;
+                    return ACK.ToString();
+                case "CX":
+                    if (f.Length != 5) return null;
+                    proxy = f;
+                    return ACK.ToString();
+                case "CxH":
+                case "CxD":
+                    if (f.Length != 4) return null;
+                    proxy = new[] { codigo == "CxH" ? "1" : "0" }.Concat(f).ToArray();
+                    return ACK.ToString();
+                case "Lx": return string.Join("\n", proxy);
+                case "Cwd0":
+                    if (f.Length != 3 || !f.All(EsIPv4)) return null;
+                    ip = new[] { "0", f[0], f[1], f[2], ip[4] };
+                    return ACK.ToString();
+                case "CO":
+                    if (f.Length != 2 || f[0].Length != 1 || f[0][0] < '0' || f[0][0] > '7' || f[1].Length != 1) return null;
+                    flags[f[0][0] - '0'] = f[1];
+                    return ACK.ToString();
+                case "LO": return string.Join("\n", flags.Select((v, i) => "FLG" + i + v));
+                case "Cu":
+                    if (f.Length != 2) return null;
+                    upload = f;
+                    return ACK.ToString();
+                case "Lu": return string.Join("\n", upload);
+                case "US":
+                case "UF":
+                    config[codigo == "US" ? 4 : 6] = f[0];
+                    return ACK.ToString();
+                case "F":
+                    actualizacion = "S";
+                    return ACK.ToString();
+                case "LE":
+                case "Le":
+                    DateTime? desde = codigo == "LE" ? DateTime.MinValue : Fecha(f[0]);
+                    if (desde == null) return null;
+                    var lista = errores.Where(e => Fecha(e[0]) >= desde).Select(e => e[1]).ToList();
+                    return string.Join("\n", new[] { lista.Count.ToString("D2") }.Concat(lista));
+                case "LZ":
+                case "LRZ":
+                    var zeta = codigo == "LZ" ? zetas.LastOrDefault() : zetas.FirstOrDefault(z => z.Item1 == f[0]);
+                    if (zeta == null) return null;
+                    return zeta.Item1 + "\n" + zeta.Item2.Substring(0, 4) + "\n" + string.Join(" ", zeta.Item3);
+                case "LRz":
+                    var delDia = zetas.FirstOrDefault(z => z.Item2 == f[0]);
+                    return delDia == null ? null : EnPartes(delDia.Item3);
+                case "Si":
+                    return string.Join("\n", "OK", atendidos, (int)(ahora - inicio).TotalSeconds, nacks,
+                        perfiles.Count(p => p != null), redes.Count);
                 case "s":
                 case "a":
                 case "b":
@@ -165,6 +241,13 @@ namespace ImobileStandIn
         {
             porEnviar = new Queue<string>(partes);
             return ENQ.ToString();
+        }
+
+        /// <summary>A DDMMYY date; null when s isn't one.</summary>
+        static DateTime? Fecha(string s)
+        {
+            DateTime d;
+            return DateTime.TryParseExact(s, "ddMMyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out d) ? d : (DateTime?)null;
         }
 
         static bool EsIPv4(string s)

@@ -281,6 +281,10 @@ namespace ImobileClasses
                                                                                         40});
             ParserInfox[(int)PROG_INDEX.CMD_IM_PROG_LECTURA_CONF_PROXY_ETH] = new tParserInfo(0, 0, new int[1]);
             ParserInfox[(int)PROG_INDEX.CMD_IM_PROG_LECTURA_CONF_IP_ETH] = new tParserInfo(0, 0, new int[1]);
+            ParserInfox[(int)PROG_INDEX.CMD_LECTURA_FLAGS] = new tParserInfo(0, 0, new int[1]);
+            ParserInfox[(int)PROG_INDEX.CMD_CONFIG_FLAGS] = new tParserInfo(2, 2, new int[] { 1, 1 });
+            // 1 + 40 × 4 = 161, plus 4 separators between 5 fields, gives 165.
+            ParserInfox[(int)PROG_INDEX.CMD_CONFIGURAR_PROXY] = new tParserInfo(165, 5, new int[] { 1, 40, 40, 40, 40 });
             // One one-character field, delimited by the LF value 7.
             ParserInfox[(int)PROG_INDEX.CMD_CAMBIAR_MODO] = new tParserInfo(1,
                     1,
@@ -348,6 +352,9 @@ namespace ImobileClasses
             // The key "Lx" is the code shared with CMD_IM_LEER_CREDENCIALES, so a second Add with
             // either constant would throw.
             CmdParseHandler.Add(CMD_IM_PROG_LECTURA_CONF_PROXY_ETH, ParserInfox[(int)PROG_INDEX.CMD_IM_PROG_LECTURA_CONF_PROXY_ETH ]);
+            CmdParseHandler.Add(CMD_IM_LEER_FLAGS, ParserInfox[(int)PROG_INDEX.CMD_LECTURA_FLAGS]);
+            CmdParseHandler.Add(CMD_IM_CONFIGURAR_FLAGS, ParserInfox[(int)PROG_INDEX.CMD_CONFIG_FLAGS]);
+            CmdParseHandler.Add(CMD_IM_CONFIGURAR_PROXY, ParserInfox[(int)PROG_INDEX.CMD_CONFIGURAR_PROXY]);
 
 
 
@@ -491,6 +498,8 @@ namespace ImobileClasses
                                                                                                         40});
             RespParserInfox[(int)PROG_INDEX.CMD_IM_PROG_LECTURA_CONF_IP_ETH] = new tParserInfo(98, 3, new int[] { 40,
                                                                                                         40, 40 });
+            // Eight flags of 5 characters, 8 × 5 = 40, plus 7 separators gives 47.
+            RespParserInfox[(int)PROG_INDEX.CMD_LECTURA_FLAGS] = new tParserInfo(47, 8, new int[] { 5, 5, 5, 5, 5, 5, 5, 5 });
 
 
 
@@ -548,6 +557,7 @@ namespace ImobileClasses
             // No reply entry is added for CMD_IM_PROG_LECTURA_CONF_IP_ETH. Its code "Lwi" is
             // already a key here, and a repeated Add would throw.
             RespParseHandler.Add(CMD_IM_PROG_LECTURA_CONF_PROXY_ETH, RespParserInfox[(int)PROG_INDEX.CMD_IM_PROG_LECTURA_CONF_PROXY_ETH]);
+            RespParseHandler.Add(CMD_IM_LEER_FLAGS, RespParserInfox[(int)PROG_INDEX.CMD_LECTURA_FLAGS]);
 
         }
 
