@@ -26,7 +26,7 @@ namespace ImobileStandIn
 
         // Estado: lo que el host envió.
         static string modo = "F";
-        static string[] config = new string[9];
+        static string[] config;
         static string[] gprs = { "", "", "" };
         static string[] asociacion;
         static Dictionary<string, Action> pendiente = new Dictionary<string, Action>();
