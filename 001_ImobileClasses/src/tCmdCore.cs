@@ -43,8 +43,8 @@ namespace ImobileClasses
         /// </summary>
         protected void AgregarCampo(bool bSeparador, string sCampo, int iSeparador)
         {
-            if (bSeparador) sbCampos.Append(CTRL_STR[iSeparador]);
-            sbCampos.Append(sCampo).Append(CTRL_STR[iSeparador]);
+            AgregarCampo(bSeparador, sCampo, sCampo.Length, iSeparador);
+            sbCampos.Append(CTRL_STR[iSeparador]);
         }
 
         /// <summary>
