@@ -579,12 +579,11 @@ namespace ImobileClasses
             // SEPARADOR. The argument fields are appended after it by agregar.
             AgregarCampo(false, sCmd, (int)CTRL_CARACTERS2.SEPARADOR);
 
-            // Matching is by substring: the first key, in the order of the Add calls, that
-            // contains sCmd wins. Reordering the Add calls or adding a key that contains an
-            // existing short code can change which layout a command uses.
+            // The layout is the entry whose key is sCmd itself, so a short code such as "S" or
+            // "d" never takes the layout of a longer key that contains it ("US", "Cwd").
             foreach (KeyValuePair<string, object> kvp in CmdParseHandler)
             {
-                if (kvp.Key.Contains(sCmd))
+                if (kvp.Key == sCmd)
                 {
                     tpiAux = (tParserInfo)kvp.Value;
                     bRetorno = true;
@@ -691,11 +690,11 @@ namespace ImobileClasses
                     }
 
 
-                // Uses the same substring-first-match rule as Send, against RespParseHandler. If
-                // nothing matches, tpiAux keeps nArgs 0 and the reply is returned unsplit.
+                // Uses the same key rule as Send, against RespParseHandler. If nothing matches,
+                // tpiAux keeps nArgs 0 and the reply is returned unsplit.
                 foreach (KeyValuePair<string, object> kvp in RespParseHandler)
                 {
-                    if (kvp.Key.Contains(sCmd))
+                    if (kvp.Key == sCmd)
                     {
                         tpiAux = (tParserInfo)kvp.Value;
                         break;

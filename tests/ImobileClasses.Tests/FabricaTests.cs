@@ -50,6 +50,13 @@ namespace ImobileClasses.Tests
 
             Exception e = Assert.Throws<Exception>(() => imobile.confirmar_serializacion());
             Assert.Equal("Error en código de Confirmacion", e.Message);
+
+            // S goes out with its own 10-character layout, not with that of a longer key such as US.
+            serial = "Z8A000000912";
+            Assert.True(imobile.serializar(ref serial));
+            Assert.True(imobile.confirmar_serializacion());
+            Assert.True(imobile.obtener_configuracion(ref leido));
+            Assert.Equal("Z8A0000009", leido.SerialImobile);
         }
 
         [Fact]
