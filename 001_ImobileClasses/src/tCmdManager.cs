@@ -520,11 +520,9 @@ namespace ImobileClasses
             RespParseHandler.Add(CMD_IM_LECTURA_CONFIG, RespParserInfox[(int)PROG_INDEX.CMD_LECTURA_CONFIG]);
             RespParseHandler.Add(CMD_IM_LECTURA_CNF_GPRS, RespParserInfox[(int)PROG_INDEX.CMD_LECTURA_GPRS]);
             RespParseHandler.Add(CMD_IM_LECTURA_CNF_WIFI, RespParserInfox[(int)PROG_INDEX.CMD_LECTURA_WIFI]); 
-            // These three entries come from the command table ParserInfox, where nArgs is 0, so
-            // their replies are returned unsplit in slot 0.
-            RespParseHandler.Add(CMD_IM_LECTURA_CNF_WIFI_PROP, ParserInfox[(int)PROG_INDEX.CMD_LECTURA_WIFI_PROP]);
-            RespParseHandler.Add(CMD_IM_LECTURA_CNF_WIFI_MAC, ParserInfox[(int)PROG_INDEX.CMD_LECTURA_WIFI_MAC]);
-            RespParseHandler.Add(CMD_IM_LECTURA_CNF_WIFI_IP, ParserInfox[(int)PROG_INDEX.CMD_LECTURA_WIFI_IP]); 
+            RespParseHandler.Add(CMD_IM_LECTURA_CNF_WIFI_PROP, RespParserInfox[(int)PROG_INDEX.CMD_LECTURA_WIFI_PROP]);
+            RespParseHandler.Add(CMD_IM_LECTURA_CNF_WIFI_MAC, RespParserInfox[(int)PROG_INDEX.CMD_LECTURA_WIFI_MAC]);
+            RespParseHandler.Add(CMD_IM_LECTURA_CNF_WIFI_IP, RespParserInfox[(int)PROG_INDEX.CMD_LECTURA_WIFI_IP]); 
             RespParseHandler.Add(CMD_IM_PROG_GPRS, RespParserInfox[(int)PROG_INDEX.CMD_PROG_GPRS]);
             RespParseHandler.Add(CMD_IM_LECTURA_REDES_DISPO, RespParserInfox[(int)PROG_INDEX.CMD_LECTURA_REDES_DISPO]);
             RespParseHandler.Add(CMD_IM_PROG_WIFI, RespParserInfox[(int)PROG_INDEX.CMD_PROG_WIFI]);
