@@ -119,7 +119,8 @@ namespace ImobileStandIn
                         ultimaZ == null ? "" : ultimaZ.Item1, ultimaZ == null ? "" : (ahora - Fecha(ultimaZ.Item2).Value).Days.ToString(),
                         "", "", actualizacion, modo == "C" ? "ASOCIADO" : "NO ASOCIADO");
                 case "LF": return ahora.ToString("ddMMyy") + "\n" + ahora.ToString("HHmmss");
-                case "LG": return string.Join("\n", gprs);
+                // Sin clave, el dispositivo responde solo APN y usuario.
+                case "LG": return string.Join("\n", gprs[2].Length == 0 ? gprs.Take(2) : gprs);
                 case "S": return Pendiente("s", () => { config[0] = f[0]; modo = "R"; });
                 case "A":
                     if (f.Length != 11) return null;

@@ -518,7 +518,7 @@ namespace ImobileClasses
                 {
                     tInfo.APN = Respuesta[0];
                     tInfo.UsuarioAPN = Respuesta[1];
-                    tInfo.Password = Respuesta[2];
+                    tInfo.Password = Respuesta.Length > 2 ? Respuesta[2] : "";
                 }
                 else
                 {

@@ -40,6 +40,13 @@ namespace ImobileClasses.Tests
             Assert.Equal("movil", leido.UsuarioAPN);
             Assert.Equal("clave", leido.Password);
 
+            // Without a password the device answers two lines.
+            info.Password = "";
+            Assert.True(imobile.configurar_gprs(info));
+            Assert.True(imobile.obtener_conf_gprs(ref leido));
+            Assert.Equal("movil", leido.UsuarioAPN);
+            Assert.Equal("", leido.Password);
+
             info.APN = "";
             Assert.False(imobile.configurar_gprs(info));
         }
