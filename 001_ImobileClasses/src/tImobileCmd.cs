@@ -827,6 +827,11 @@ namespace ImobileClasses
                         if (bEnd)
                         {
                             sResp = leer();
+                            if (sResp == null)
+                            {
+                                bRx = false;
+                                break;
+                            }
                             if (sResp.Contains("\u0004")) bRx = true;
                             else
                             {
