@@ -627,8 +627,8 @@ namespace ImobileClasses
                 }
                 tStatus.FechaImobile = Respuesta[1];
             	tStatus.HoraImobile = Respuesta[2];
-                if (tStatus.ModoImobile.Contains("A") ||
-                    tStatus.ModoImobile.Contains("C"))
+                if (Respuesta[0] == "A" ||
+                    Respuesta[0] == "C")
                 {
                     tStatus.UltimoZEnv = Respuesta[3];
                 }
