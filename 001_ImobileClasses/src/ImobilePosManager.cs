@@ -415,7 +415,7 @@ namespace ImobileClasses
         /// together with the entry at the same index in SUPPORTED_MACHINES_NAMES.
         /// </summary>
         public String[] SUPPORTED_MACHINES_SM = { "ZZH", "Z1E", "Z1B", "Z1F", "ZPA", "Z6C", "Z6A", "Z6B", "Z7C", "Z7A", "ZYA" };
-        public String[] SUPPORTED_MACHINES_NAMES = { "PP9", "SRP280", "SRP350", "SRP812", "HSP7000", "TD1140", "TD1125", "TD1125", "DT-230", "CYTAVIA80", "CYTAVIA112", "PANTUM" };
+        public String[] SUPPORTED_MACHINES_NAMES = { "PP9", "SRP280", "SRP350", "SRP812", "HSP7000", "TD1140", "TD1125", "TD1125", "DT-230", "CYTAVIA80", "CYTAVIA112" };
         private ToolStripStatusLabel[] stLabels = new ToolStripStatusLabel[2];
         public const String ERROR_PORT_OPEN = "Error Abriendo Puerto ";
         public const String ERROR_PORT_NONE = "No hay Puertos Disponibles";

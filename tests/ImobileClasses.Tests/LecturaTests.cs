@@ -59,5 +59,15 @@ namespace ImobileClasses.Tests
             Assert.Equal(DateTime.Now.ToString("ddMMyy"), fecha);
             Assert.Equal(6, hora.Length);
         }
+
+        [Fact]
+        public void CadaModeloSoportadoTieneSuCodigo()
+        {
+            tMensajes tMsg = new tMensajes();
+            int i = tMsg.SUPPORTED_MACHINES_NAMES.Length - 1;
+
+            Assert.Equal("CYTAVIA112", tMsg.SUPPORTED_MACHINES_NAMES[i]);
+            Assert.Equal("ZYA", tMsg.SUPPORTED_MACHINES_SM[i]);
+        }
     }
 }
