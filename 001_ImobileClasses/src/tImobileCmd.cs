@@ -487,7 +487,7 @@ namespace ImobileClasses
             string[] args = new string[] { tInfo.APN, tInfo.UsuarioAPN, tInfo.Password};
             if (tInfo.APN.Length == 0) return bSend;
             bSend = Send(CMD_IM_PROG_GPRS, args);
-            if (Respuesta[0].Contains(NACK_STR) || !Respuesta[0].Contains(ACK_STR))
+            if (bSend && (Respuesta[0].Contains(NACK_STR) || !Respuesta[0].Contains(ACK_STR)))
             {
                 bSend = false;
             }
