@@ -39,7 +39,7 @@ namespace ve_wifi_lite
             // Uses the most recently opened form as owner so the message box appears above it;
             // null when no form is open.
             IWin32Window owner = Application.OpenForms.Count > 0 ? Application.OpenForms[Application.OpenForms.Count - 1] : null;
-            MessageBox.Show(owner, "\"\n\nLa aplicación se cerrará." , "Error fatal:");
+            MessageBox.Show(owner, "\"" + ((Exception)args.ExceptionObject).Message + "\"\n\nLa aplicación se cerrará." , "Error fatal:");
         } 
     }
 }
