@@ -196,13 +196,13 @@ namespace ImobileClasses
             // inside that span changes which commands get this layout.
             for (int i = (int)PROG_INDEX.CMD_CONFIRM_SRLZ; i <= (int)PROG_INDEX.CMD_CONFIRM_BAJA; i++)
             {
-                // One 9-character field, the same width as CONFIRM_CODE_SIZE.
-                ParserInfox[i] = new tParserInfo(9, 1, new int[] { 9 });
+                // One field of CONFIRM_CODE_SIZE characters.
+                ParserInfox[i] = new tParserInfo(CONFIRM_CODE_SIZE, 1, new int[] { CONFIRM_CODE_SIZE });
             }
             ParserInfox[(int)PROG_INDEX.CMD_SERIALIZAR] = new tParserInfo(10, 1, new int[] { 10 });
-            // Three fields of 12, 10 and 11 characters: IM_SERIAL_MAX_SIZE, a 10-wide field and
+            // Three fields of 12, 10 and 11 characters: IM_SERIAL_MAX_SIZE, PRT_SERIAL_MAX_SIZE and
             // RIF_MAX_SIZE.
-            ParserInfox[(int)PROG_INDEX.CMD_BAJA_TEMP] = new tParserInfo(31, 3, new int[] { IM_SERIAL_MAX_SIZE, 10, RIF_MAX_SIZE });
+            ParserInfox[(int)PROG_INDEX.CMD_BAJA_TEMP] = new tParserInfo(31, 3, new int[] { IM_SERIAL_MAX_SIZE, PRT_SERIAL_MAX_SIZE, RIF_MAX_SIZE });
             // nArgs 0 means only the code is sent. The one-slot size array is never read.
             ParserInfox[(int)PROG_INDEX.CMD_FW_UPDATE] = new tParserInfo(0, 0, new int[1]);
             ParserInfox[(int)PROG_INDEX.CMD_LECTURA_ESTADO] = new tParserInfo(0, 0, new int[1]);
@@ -219,7 +219,7 @@ namespace ImobileClasses
             ParserInfox[(int)PROG_INDEX.CMD_ASOCIACION] = new tParserInfo(600, 
                 RIF_MAX_SIZE,
                 new int[] {IM_SERIAL_MAX_SIZE,
-                10,
+                PRT_SERIAL_MAX_SIZE,
                 RIF_MAX_SIZE,
                 MAX_LINEA_SIZE,
                 MAX_LINEA_SIZE,
@@ -246,11 +246,11 @@ namespace ImobileClasses
                 new int[] { 40,
                 40,
                 16});
-            // A separator of 7 equals CTRL_CARACTERS2.LF, so these fields are delimited by that
-            // value instead of SEPARADOR. 1 + 32 + 32 + 5 = 70.
+            // These fields are delimited by CTRL_CARACTERS2.LF instead of SEPARADOR.
+            // 1 + 32 + 32 + 5 = 70.
             ParserInfox[(int)PROG_INDEX.CMD_PROG_WIFI] = new tParserInfo(70,
                     4,
-                    new int[] { 1, 32, 32, 5 }, 7);
+                    new int[] { 1, 32, 32, 5 }, (int)CTRL_CARACTERS2.LF);
             // 1 + 15 × 4 = 61. The first field is one character, followed by four 15-character
             // fields.
             ParserInfox[(int)PROG_INDEX.CMD_PROG_IP_PARAM] = new tParserInfo(61,
@@ -268,7 +268,7 @@ namespace ImobileClasses
             ParserInfox[(int)PROG_INDEX.CMD_DIAGNOSTICO] = new tParserInfo(0, 0, new int[1]);
             // 10 + 10 + 11 = 31.
             ParserInfox[(int)PROG_INDEX.CMD_SOLICITAR_CODIGO_DESBLOQ] = new tParserInfo(31, 3, new int[] { 10, 10, RIF_MAX_SIZE });
-            ParserInfox[(int)PROG_INDEX.CMD_ENVIAR_CODIGO_DESBLOQ] = new tParserInfo(9, 1, new int[] { 9 });
+            ParserInfox[(int)PROG_INDEX.CMD_ENVIAR_CODIGO_DESBLOQ] = new tParserInfo(CONFIRM_CODE_SIZE, 1, new int[] { CONFIRM_CODE_SIZE });
             ParserInfox[(int)PROG_INDEX.CMD_IM_PROG_PROXY_ETH] = new tParserInfo(10,
                                                                         4,
                                                                         new int[] { 40, 
@@ -285,15 +285,15 @@ namespace ImobileClasses
             ParserInfox[(int)PROG_INDEX.CMD_CONFIG_FLAGS] = new tParserInfo(2, 2, new int[] { 1, 1 });
             // 1 + 40 × 4 = 161, plus 4 separators between 5 fields, gives 165.
             ParserInfox[(int)PROG_INDEX.CMD_CONFIGURAR_PROXY] = new tParserInfo(165, 5, new int[] { 1, 40, 40, 40, 40 });
-            // One one-character field, delimited by the LF value 7.
+            // One one-character field, delimited by LF.
             ParserInfox[(int)PROG_INDEX.CMD_CAMBIAR_MODO] = new tParserInfo(1,
                     1,
-                    new int[] { 1 }, 7);
+                    new int[] { 1 }, (int)CTRL_CARACTERS2.LF);
             ParserInfox[(int)PROG_INDEX.CMD_RESET_USUARIO_PWW] = new tParserInfo(0, 0, new int[1], (int)CTRL_CARACTERS2.SEPARADOR);	
-	        // Two 64-character fields, 64 + 64 = 128, delimited by the LF value 7.
+	        // Two 64-character fields, 64 + 64 = 128, delimited by LF.
 	        ParserInfox[(int)PROG_INDEX.CMD_CONFIGURAR_USUARIO_PWW] = new tParserInfo(128, 
                                                                             2, 
-                                                                            new int[] { 64, 64 }, 7);
+                                                                            new int[] { 64, 64 }, (int)CTRL_CARACTERS2.LF);
 
             // Dictionary.Add throws ArgumentException on a repeated key, so each command code may
             // be added only once. CMD_IM_LEER_CREDENCIALES and CMD_IM_PROG_LECTURA_CONF_PROXY_ETH
@@ -343,7 +343,7 @@ namespace ImobileClasses
 
             // The slot is filled before its Add, because the dictionary stores a copy of the
             // struct.
-            ParserInfox[(int)PROG_INDEX.CMD_LEER_USUARIO_PWW] = new tParserInfo(0, 0, new int[1], 7);
+            ParserInfox[(int)PROG_INDEX.CMD_LEER_USUARIO_PWW] = new tParserInfo(0, 0, new int[1], (int)CTRL_CARACTERS2.LF);
 		    CmdParseHandler.Add(CMD_IM_LECTURA_CNF_USER_WEB_WIFI, ParserInfox[(int)PROG_INDEX.CMD_LEER_USUARIO_PWW]);
 
             CmdParseHandler.Add(CMD_IM_PROG_PROXY_ETH, ParserInfox[(int)PROG_INDEX.CMD_IM_PROG_PROXY_ETH]);
@@ -544,9 +544,9 @@ namespace ImobileClasses
             RespParseHandler.Add(CMD_IM_PROG_USUARIO_PAG_WIFI, RespParserInfox[(int)PROG_INDEX.CMD_CONFIGURAR_USUARIO_PWW]);
 
             // Filled just before its Add, for the same struct-copy reason as in the command table.
-            // Two 64-character fields use the LF value 7.
+            // Two 64-character fields delimited by LF.
             RespParserInfox[(int)PROG_INDEX.CMD_LEER_USUARIO_PWW] = new tParserInfo(128, 2,
-                                                                        new int[] { 64, 64 }, 7);
+                                                                        new int[] { 64, 64 }, (int)CTRL_CARACTERS2.LF);
             RespParseHandler.Add(CMD_IM_LECTURA_CNF_USER_WEB_WIFI, RespParserInfox[(int)PROG_INDEX.CMD_LEER_USUARIO_PWW]);
 
             RespParseHandler.Add(CMD_IM_PROG_PROXY_ETH, RespParserInfox[(int)PROG_INDEX.CMD_IM_PROG_PROXY_ETH]);
