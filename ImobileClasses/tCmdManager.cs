@@ -717,7 +717,7 @@ namespace ImobileClasses
             {
                 // Every exception is rewrapped as a plain Exception with an "ERROR: " prefix, so
                 // callers cannot catch by the original type.
-                throw new Exception("ERROR: " + e.Message.ToString());
+                throw new Exception("ERROR: " + e.Message);
             }
 
         }

@@ -639,7 +639,7 @@ namespace ImobileClasses
             	tStatus.UltimaConSiTax = Respuesta[4];
             	tStatus.UltimaConSFab = Respuesta[5];
             	tStatus.NumIntTec = Respuesta[6];
-                tStatus.PendingUpdate = Respuesta[7].Contains("S") ? true : false;
+                tStatus.PendingUpdate = Respuesta[7].Contains("S");
                 switch (tipo)
                 {
                     case "02" : tStatus.EstadoImobile = ""; break;
@@ -687,8 +687,6 @@ namespace ImobileClasses
         public bool obtener_conf_puertos( ref String[] InfoConf)
         {
             bool bSend = false;
-
-            String[] args = new String[4];
 
             bSend = Send(CMD_IM_LECTURA_CNF_PUERTOS, null);
             if (bSend)
@@ -797,7 +795,7 @@ namespace ImobileClasses
                 if (!Respuesta[0].Contains(NACK_STR))
                 {
                     sData = Respuesta[0];
-                    sData2 = Respuesta[2].ToString();
+                    sData2 = Respuesta[2];
                 }
                 else
                     bEnd = false;
@@ -857,7 +855,7 @@ namespace ImobileClasses
                 if (!Respuesta[0].Contains(NACK_STR))
                 {
                     sData = Respuesta[0];
-                    sData2 = Respuesta[2].ToString();
+                    sData2 = Respuesta[2];
                 }
                 else
                     bEnd = false;
