@@ -887,61 +887,58 @@ namespace ImobileClasses
                 bSend = Send(CMD_IM_LECTURA_CNF_WIFI_PROP, null);
                 if (bSend)
                 {
-                    if (bSend)
+                    if (Respuesta[0].Contains(NACK_STR) || !Respuesta[0].Contains("\u0005"))
                     {
-                        if (Respuesta[0].Contains(NACK_STR) || !Respuesta[0].Contains("\u0005"))
+                        bSend = false;
+                    }
+                    else
+                    {
+                        String sData2 = "";
+                        int cont = 0;
+                        do
                         {
-                            bSend = false;
-                        }
-                        else
-                        {
-                            String sData2 = "";
-                            int cont = 0;
-                            do
+                            cont++;
+                            bSend = send_char(ACK_STR);
+                            if (bSend)
                             {
-                                cont++;
-                                bSend = send_char(ACK_STR);
-                                if (bSend)
+                                sData2 = leer();
+                                if (sData2 == null)
                                 {
-                                    sData2 = leer();
-                                    if (sData2 == null)
-                                    {
-                                        bRx = false;
-                                        break;
-                                    }
-                                    if (sData2 == "|||" || cont == 7)
-                                    {
-                                        bSend = send_char("\u0004");
-                                        bRx = false;
-                                        break;
-                                    }
-                                    if (sData2.Length > 1)
-                                    {
-                                        String[] pp = sData2.Split('|');
-                                        if (pp.Length >= 4)
-                                        {
-                                            sData.Add(pp[0]);
-                                            sData.Add(pp[1]);
-                                            sData.Add(pp[2]);
-                                            sData.Add(pp[3]);
-                                        }
-                                        else
-                                        {
-                                            sData.Add("ND");
-                                            sData.Add("ND");
-                                            sData.Add("ND");
-                                            sData.Add("ND");
-                                        }
-                                    }
-
-                                    if (sData2.Contains("\u0004"))
-                                        if (sData.Count > 0) bRx = true;
-                                        else bRx = false;
-                                    else
-                                        bRx = false;
+                                    bRx = false;
+                                    break;
                                 }
-                            } while (bSend && (!sData2.Contains("\u0004")));
-                        }
+                                if (sData2 == "|||" || cont == 7)
+                                {
+                                    bSend = send_char("\u0004");
+                                    bRx = false;
+                                    break;
+                                }
+                                if (sData2.Length > 1)
+                                {
+                                    String[] pp = sData2.Split('|');
+                                    if (pp.Length >= 4)
+                                    {
+                                        sData.Add(pp[0]);
+                                        sData.Add(pp[1]);
+                                        sData.Add(pp[2]);
+                                        sData.Add(pp[3]);
+                                    }
+                                    else
+                                    {
+                                        sData.Add("ND");
+                                        sData.Add("ND");
+                                        sData.Add("ND");
+                                        sData.Add("ND");
+                                    }
+                                }
+
+                                if (sData2.Contains("\u0004"))
+                                    if (sData.Count > 0) bRx = true;
+                                    else bRx = false;
+                                else
+                                    bRx = false;
+                            }
+                        } while (bSend && (!sData2.Contains("\u0004")));
                     }
                 }
                 if ((bSend && bRx))
