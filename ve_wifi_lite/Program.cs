@@ -28,9 +28,6 @@ namespace ve_wifi_lite
                 return;
             }
 
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
-
             Application.Run(new Form1());
         }
 
