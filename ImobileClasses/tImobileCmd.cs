@@ -666,10 +666,10 @@ namespace ImobileClasses
         public bool obtener_errores(String[] FechaIni, ref List<String> ListaErrores)
         {
             bool bSend = false;
-            String[] FechaFin = new String[1];
-            FechaFin[0] = FechaIni[0] + FechaIni[1] + FechaIni[2];
+            String[] args = new String[1];
+            args[0] = FechaIni[0] + FechaIni[1] + FechaIni[2];
 
-            bSend = Send(CMD_IM_LECTURA_ERRORES_FECHA, FechaFin);
+            bSend = Send(CMD_IM_LECTURA_ERRORES_FECHA, args);
             if (bSend)
             {
                 if (Respuesta[0] != NACK_STR)
